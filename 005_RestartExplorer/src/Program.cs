@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.IO;
+using Microsoft.Win32;
+
+namespace RestartExplorer
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+			try
+			{
+				Process[] arrProcess = Process.GetProcesses();
+				foreach (Process proc in arrProcess)
+				{
+					// Matches by name prefix, so every process whose name starts with "explorer"
+					// is ended, not only the shell; Kill does not wait for exit.
+					if (proc.ProcessName.ToLower().StartsWith("explorer"))
+						proc.Kill();
+				}
+				// Gives the killed processes time to exit before a new shell starts; Windows may
+				// also relaunch the shell by itself in this window.
+				Thread.Sleep(2000);
+				string sWindows7CompatibilityOS = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				// Trims the last folder from the system path, e.g. C:\Windows\system32 becomes
+				// C:\Windows, so both paths are built under the Windows folder.
+				sWindows7CompatibilityOS = sWindows7CompatibilityOS.Substring(0, sWindows7CompatibilityOS.LastIndexOf('\\'));
+				sWindows7CompatibilityOS += @"\SysWOW64";
+				string sWindows10CompatibilityOS = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				sWindows10CompatibilityOS = sWindows10CompatibilityOS.Substring(0, sWindows10CompatibilityOS.LastIndexOf('\\'));
+				sWindows10CompatibilityOS += @"\explorer.exe";
+				// A SysWOW64 folder exists only on 64-bit Windows, so that branch wins there; if
+				// neither test passes, nothing is started.
+				if (Directory.Exists(sWindows7CompatibilityOS))
+				{
+					ProcessStartInfo startInfo = new ProcessStartInfo();
+					startInfo.FileName = sWindows7CompatibilityOS + @"\explorer.exe";
+					startInfo.Arguments = "/separate, ::{20D04FE0-3AEA-1069-A2D8-08002B30309D}";
+					startInfo.CreateNoWindow = true;
+					startInfo.WorkingDirectory = "";
+					startInfo.RedirectStandardOutput = false;
+					Process.Start(startInfo);
+				}
+				else if (File.Exists(sWindows10CompatibilityOS))
+				{
+					ProcessStartInfo startInfo = new ProcessStartInfo();
+					startInfo.FileName = sWindows10CompatibilityOS;
+					startInfo.CreateNoWindow = true;
+					startInfo.RedirectStandardOutput = false;
+					Process.Start(startInfo);
+				}
+			}
+			catch (Exception ex)
+			{
+				// Reporting has its own try so a failure while building or showing the form cannot
+				// escape Main.
+				try
+				{
+					string sMsg = "";
+					/* Collecting information that might be important */
+					sMsg += "Exception UNHANDLED" + DateTime.Now + "\r\n";
+					// Minor is padded to two digits, e.g. version 1.5 prints as "1.05".
+					sMsg += System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Major.ToString() + "." + string.Format("{0:00}", System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Minor) + "\r\n";
+					sMsg += ex.Message + "\r\n";
+					sMsg += ex.StackTrace + "\r\n";
+					if (ex.InnerException != null)
+						sMsg += "\r\nINNER\r\n" + ex.InnerException.ToString() + "\r\n\r\n";
+					sMsg += "Running on .NET Version: " + System.Environment.Version.ToString() + "\r\n";
+					/* Create the form with the data prefilled */
+					was.net.feedback.FeedbackForm frm = new was.net.feedback.FeedbackForm();
+					frm.ProductName = "BrameRex RestartExplorer";
+					frm.Report = sMsg;
+					/* Set the form into Center parent position */
+					frm.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+					frm.ShowDialog();
+				}
+				catch (Exception)
+				{
+					// Nothing...
+
+				}
+			}
+		}
+    }
+}
