@@ -1,0 +1,45 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.CSharp;
+
+namespace BrameRex.Tests
+{
+    /// <summary>Runs the built programs as a user does, from the repository's bin/ folder.</summary>
+    static class Shell
+    {
+        public static readonly string BinDir = Path.GetFullPath(Path.Combine(
+            Path.GetDirectoryName(typeof(Shell).Assembly.Location), "..", "..", "bin"));
+
+        public static string Run(string exe, string arguments, string workingDirectory = null)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", exe + " " + arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.WorkingDirectory = workingDirectory ?? BinDir;
+            using (Process process = Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        public static string NewTempFolder()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "brt-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>Compiles C# source into an assembly at path.</summary>
+        public static void Compile(string source, string path)
+        {
+            CompilerParameters parameters = new CompilerParameters(new[] { "System.dll" }, path);
+            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
+            if (results.Errors.HasErrors)
+                throw new InvalidOperationException(results.Errors[0].ToString());
+        }
+    }
+}
