@@ -6,11 +6,10 @@ using Microsoft.CSharp;
 
 namespace BrameRex.Tests
 {
-    /// <summary>Runs the built programs as a user does, from the repository's bin/ folder.</summary>
+    /// <summary>Runs the built programs as a user does, from bin/, where the tests are built too.</summary>
     static class Shell
     {
-        public static readonly string BinDir = Path.GetFullPath(Path.Combine(
-            Path.GetDirectoryName(typeof(Shell).Assembly.Location), "..", "..", "bin"));
+        public static readonly string BinDir = Path.GetDirectoryName(typeof(Shell).Assembly.Location);
 
         public static string Run(string exe, string arguments, string workingDirectory = null)
         {

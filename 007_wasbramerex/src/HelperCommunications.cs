@@ -78,7 +78,7 @@ namespace was.bramerex
 				// first.
 				if (ChannelServices.GetChannel ("BrameRexClientChannel") == null )
 				{
-					_clientChannel = new IpcClientChannel ("BrameRexClientChannel" , null) ;
+					_clientChannel = new IpcClientChannel ("BrameRexClientChannel" , new BinaryClientFormatterSinkProvider ()) ;
 					ChannelServices.RegisterChannel ( _clientChannel , false ) ;
 				}
 

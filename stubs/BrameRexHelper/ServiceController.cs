@@ -29,15 +29,16 @@ public class ServiceController
 	}
 
 	/// <summary>
-	/// Starts the helper from this file's folder with the caller's environment and returns once
-	/// it says that it listens.
+	/// Starts the helper from this file's folder with the caller's environment, through the Mono
+	/// runtime copied there under the helper's name, and returns once it says that it listens.
 	/// </summary>
 	public void Start()
 	{
 		string folder = Path.GetDirectoryName(typeof(ServiceController).Assembly.Location);
-		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, HelperProcessName + ".exe") + "\"");
+		ProcessStartInfo start = new ProcessStartInfo(Path.Combine(folder, HelperProcessName), "\"" + Path.Combine(folder, HelperProcessName + ".exe") + "\"");
 		start.UseShellExecute = false;
 		start.RedirectStandardOutput = true;
+		start.RedirectStandardError = true;
 		start.WorkingDirectory = folder;
 		Process.Start(start).StandardOutput.ReadLine();
 	}
