@@ -2,7 +2,10 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.CSharp;
+using Xunit;
 
 namespace BrameRex.Tests
 {
@@ -23,6 +26,18 @@ namespace BrameRex.Tests
                 process.WaitForExit();
                 return output;
             }
+        }
+
+        /// <summary>Waits up to 20 seconds for a condition, handling this thread's window messages.</summary>
+        public static void WaitUntil(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
         }
 
         public static string NewTempFolder()

@@ -413,11 +413,13 @@ namespace was.bramerex
                 if (name == string.Empty)
                     return false;
 
-                // Example: fullPath "/Music/Old" with name "Old" and new name "New" gives
-                // "/Music/New". The stored path and name change only after the device confirms.
-                bool result = HelperCommunications.DeviceObject.ChangeName(fullPath, fullPath.Replace(name, "") + e.NewName);
+                // Only the trailing name is cut from the path, as in FileItem.OnChangeName: fullPath
+                // "/Books/Book" with name "Book" and new name "Novel" gives "/Books/Novel". The
+                // stored path and name change only after the device confirms.
+                string parentPath = fullPath.Substring(0, fullPath.Length - name.Length);
+                bool result = HelperCommunications.DeviceObject.ChangeName(fullPath, parentPath + e.NewName);
                 if (result) {
-                    fullPath = fullPath.Replace(name, "") + e.NewName;
+                    fullPath = parentPath + e.NewName;
                     name = e.NewName;
                 }
                 return result;

@@ -24,6 +24,8 @@ namespace was.bramerex
             if (null == _copyCheckTimer)
             {
                 _copyCheckTimer = new System.Timers.Timer();
+                // Ticks run on the window's own thread, the only one that may hide or update it.
+                _copyCheckTimer.SynchronizingObject = _progress;
 
                 _copyCheckTimer.Elapsed += new ElapsedEventHandler(_copyCheckTimer_Elapsed);
                 _copyCheckTimer.Interval = 100;

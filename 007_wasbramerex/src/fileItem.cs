@@ -193,9 +193,9 @@ namespace was.bramerex
                         {
                             // A dot at position 0, as in ".hidden", does not count as an
                             // extension, so such files and files without a dot get a null type.
-                            int position = fullPath.LastIndexOf(".");
+                            int position = name.LastIndexOf(".");
                             if (position > 0)
-                                value = (fullPath.Substring(fullPath.LastIndexOf(".") + 1).ToUpper() + " File");
+                                value = (name.Substring(name.LastIndexOf(".") + 1).ToUpper() + " File");
                         }
                         catch (System.Exception)
                         {
