@@ -11,7 +11,7 @@ namespace BrameRex.Tests
     public class RegistrationTests
     {
         [Fact]
-        public void RegisterExtensionRecordsTheExtensionForExplorerAndUnregisterRemovesIt()
+        public void RegisterExtensionRecordsTheExtensionAndItsTargetForExplorerAndUnregisterRemovesIt()
         {
             string clsid = typeof(OSXBrowserRoot).GUID.ToString("B");
             string nameSpaceKey = @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace\" + clsid;
@@ -22,6 +22,9 @@ namespace BrameRex.Tests
                 Assert.Equal("BrameRex", key.GetValue(""));
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(classKey))
                 Assert.Equal("was.bramerex.OSXBrowserRoot", key.GetValue("Class"));
+            NSETargetInfo target = new OSXBrowserRoot().GetNSETargetInfoEx()[0];
+            Assert.Equal("BrameRex", target.Name);
+            Assert.Equal("Browse iPod Touch/iPhone Contents.", target.InfoTip);
 
             Shell.Run("RegisterExtension.exe", "-u was.bramerex.dll");
             Assert.Null(Registry.CurrentUser.OpenSubKey(nameSpaceKey));
@@ -31,14 +34,6 @@ namespace BrameRex.Tests
 
     public class ExtensionTests : DeviceTest
     {
-        [Fact]
-        public void TheRootDescribesItselfToExplorer()
-        {
-            NSETargetInfo target = Root.GetNSETargetInfoEx()[0];
-            Assert.Equal("BrameRex", target.Name);
-            Assert.Equal("Browse iPod Touch/iPhone Contents.", target.InfoTip);
-        }
-
         [Fact]
         public void BrowsesFoldersAndFilesWithTheirColumns()
         {

@@ -110,7 +110,7 @@ namespace BrameRex.Tests
         }
 
         [Fact]
-        public void RestartExplorerEndsExplorer()
+        public void RestartExplorerEndsExplorerThenShowsItsErrorReportOffWindows()
         {
             File.Copy("/bin/sleep", Path.Combine(install, "explorer"));
             Process explorer = Start(Path.Combine(install, "explorer"), "60");
@@ -120,6 +120,7 @@ namespace BrameRex.Tests
                 try
                 {
                     Assert.True(explorer.WaitForExit(20000));
+                    Assert.False(restart.WaitForExit(4000));
                 }
                 finally
                 {
