@@ -35,7 +35,7 @@ namespace BrameRex.Tests
         {
             foreach (string path in paths)
             {
-                string local = Path.Combine(DeviceRoot, path);
+                string local = OnDevice(path);
                 Directory.CreateDirectory(Path.GetDirectoryName(local));
                 if (!path.EndsWith("/"))
                     File.WriteAllText(local, path);
