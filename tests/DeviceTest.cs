@@ -20,6 +20,8 @@ namespace BrameRex.Tests
         {
             Environment.SetEnvironmentVariable("BRAMEREX_DEVICE_ROOT", DeviceRoot);
             ProtectCheck.IsTrialRunning = true;
+            // Copies that earlier tests fetched must not stand in for this test's own.
+            Directory.Delete(BrameRexDeviceObject.GetTemporaryWorkingPath, true);
             Root = new OSXBrowserRoot();
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using LogicNP.EZNamespaceExtensions;
 using Microsoft.Win32;
 using was.bramerex;
@@ -70,6 +71,20 @@ namespace BrameRex.Tests
         {
             Environment.SetEnvironmentVariable("BRAMEREX_DEVICE_ROOT", null);
             Assert.IsType<NoDeviceDetectedView>(Root.GetCustomView());
+        }
+
+        [Fact]
+        public void AHelperThatCannotStartDoesNotHangTheView()
+        {
+            Environment.SetEnvironmentVariable("MONO_ENV_OPTIONS", "--no-such-option");
+            try
+            {
+                Assert.True(Task.Run(() => Root.GetCustomView()).Wait(30000));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_ENV_OPTIONS", null);
+            }
         }
     }
 }

@@ -55,11 +55,6 @@ namespace BrameRex.Tests
         {
             MakeDevice("Docs/letter.txt");
             string copy = Path.Combine(BrameRexDeviceObject.GetTemporaryWorkingPath, "letter.txt");
-            if (File.Exists(copy))
-            {
-                File.SetAttributes(copy, FileAttributes.Normal);
-                File.Delete(copy);
-            }
             NSEFolder docs = (NSEFolder)Child(Root, "Docs");
             NSEItem[] letter = { Child(docs, "letter.txt") };
             ShellMenu menu = new ShellMenu();

@@ -77,17 +77,22 @@ namespace BrameRex.Tests
         }
 
         [Fact]
-        public void TheInstallerRegistersTheExtension()
+        public void TheInstallerRegistersTheExtensionOnInstallAlone()
         {
+            Start("mono", InstallUtil + " /u RegisterNamespace.dll").WaitForExit();
+            Assert.False(Registered);
             Start("mono", InstallUtil + " RegisterNamespace.dll").WaitForExit();
             Assert.True(Registered);
         }
 
         [Fact]
-        public void TheUninstallerEndsTheHelperAndUnregistersTheExtension()
+        public void TheUninstallerEndsTheHelperAndUnregistersTheExtensionOnUninstallAlone()
         {
             Start("mono", "RegisterExtension.exe was.bramerex.dll").WaitForExit();
             Process helper = StartHelper();
+            Start("mono", InstallUtil + " UnregisterNamespace.dll").WaitForExit();
+            Assert.True(Registered);
+            Assert.False(helper.HasExited);
 
             Start("mono", InstallUtil + " /u UnregisterNamespace.dll").WaitForExit();
             Assert.True(helper.WaitForExit(5000));
@@ -110,10 +115,12 @@ namespace BrameRex.Tests
         }
 
         [Fact]
-        public void RestartExplorerEndsExplorerThenShowsItsErrorReportOffWindows()
+        public void RestartExplorerEndsExplorerAloneThenShowsItsErrorReportOffWindows()
         {
             File.Copy("/bin/sleep", Path.Combine(install, "explorer"));
+            File.Copy("/bin/sleep", Path.Combine(install, "explorerhelper"));
             Process explorer = Start(Path.Combine(install, "explorer"), "60");
+            Process other = Start(Path.Combine(install, "explorerhelper"), "60");
 
             using (Process restart = Start("mono", Path.Combine(Shell.BinDir, "RestartExplorer.exe")))
             {
@@ -121,9 +128,11 @@ namespace BrameRex.Tests
                 {
                     Assert.True(explorer.WaitForExit(20000));
                     Assert.False(restart.WaitForExit(4000));
+                    Assert.False(other.HasExited);
                 }
                 finally
                 {
+                    other.Kill();
                     restart.Kill();
                 }
             }

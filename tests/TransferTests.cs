@@ -42,15 +42,15 @@ namespace BrameRex.Tests
         public void DroppingLocalFilesAndFoldersUploadsThemWithTheProgressWindow()
         {
             MakeDevice("Target/");
-            MakeLocal("Trip/Day1/a.jpg");
-            MakeLocal("Trip/b.txt");
+            MakeLocal("Trip/Trip/Day1/a");
+            MakeLocal("Trip/Trip/b.txt");
             NSEDataObject data = new NSEDataObject();
-            data.SetData(DataFormats.FileDrop, new[] { Path.Combine(local, "Trip"), MakeLocal("single.txt") });
+            data.SetData(DataFormats.FileDrop, new[] { Path.Combine(local, "Trip", "Trip"), MakeLocal("single.txt") });
 
             ((NSEFolder)Child(Root, "Target")).DragDrop(Drop(data, DragDropEffects.Copy));
             Assert.True(ProgressProxy._progress.Visible);
             Shell.WaitUntil(() => !ProgressProxy._progress.Visible);
-            Assert.True(File.Exists(OnDevice("Target/Trip/Day1/a.jpg")));
+            Assert.True(File.Exists(OnDevice("Target/Trip/Day1/a")));
             Assert.True(File.Exists(OnDevice("Target/Trip/b.txt")));
             Assert.True(File.Exists(OnDevice("Target/single.txt")));
         }
@@ -77,28 +77,29 @@ namespace BrameRex.Tests
         [Fact]
         public void CopiesAndMovesWithinTheDevice()
         {
-            MakeDevice("Books/a.txt", "Books/Sub/Deeper/b.txt", "Books/moved.txt", "Target/");
+            MakeDevice("Top/Sub/c.txt", "Books/a.txt", "Books/Book/Deeper/b.txt", "Target/");
             NSEFolder books = (NSEFolder)Child(Root, "Books");
             NSEFolder target = (NSEFolder)Child(Root, "Target");
 
-            target.DragDrop(Drop(DragOut(books, "a.txt", "Sub"), DragDropEffects.Copy));
-            target.DragDrop(Drop(DragOut(books, "moved.txt"), DragDropEffects.Move));
+            target.DragDrop(Drop(DragOut(Root, "Top"), DragDropEffects.Copy));
+            target.DragDrop(Drop(DragOut(books, "a.txt", "Book"), DragDropEffects.Move));
+            Assert.Equal("Top/Sub/c.txt", File.ReadAllText(OnDevice("Target/Top/Sub/c.txt")));
+            Assert.True(File.Exists(OnDevice("Top/Sub/c.txt")));
             Assert.Equal("Books/a.txt", File.ReadAllText(OnDevice("Target/a.txt")));
-            Assert.Equal("Books/Sub/Deeper/b.txt", File.ReadAllText(OnDevice("Target/Sub/Deeper/b.txt")));
-            Assert.True(File.Exists(OnDevice("Target/moved.txt")));
-            Assert.Equal(new[] { "Sub", "a.txt" }, Names(books));
+            Assert.Equal("Books/Book/Deeper/b.txt", File.ReadAllText(OnDevice("Target/Book/Deeper/b.txt")));
+            Assert.Empty(Children(books));
         }
 
         [Fact]
         public void DraggingOutGivesThePathsDescriptorsAndContentsAndAMoveDeletesTheSources()
         {
-            MakeDevice("Docs/Old/", "Docs/letter.txt");
+            MakeDevice("Docs/Old/x.txt", "Docs/letter.txt", "Docs/keep.txt");
             NSEFolder docs = (NSEFolder)Child(Root, "Docs");
             NSEItem letter = Child(docs, "letter.txt");
 
-            NSEDataObject data = DragOut(docs, "letter.txt");
+            NSEDataObject data = DragOut(docs, "Old", "letter.txt");
             Assert.True(data.HasFileData);
-            Assert.Equal(new List<string> { "/Docs/letter.txt" }, data.GetData("OSX_DEVICE_FILE_SYSTEM"));
+            Assert.Equal(new List<string> { "/Docs/Old", "/Docs/letter.txt" }, data.GetData("OSX_DEVICE_FILE_SYSTEM"));
             FileDescriptor descriptor = letter.GetFileDescriptor();
             Assert.Equal("letter.txt", descriptor.FileName);
             Assert.Equal(15, descriptor.FileSize);
@@ -109,7 +110,7 @@ namespace BrameRex.Tests
             Assert.True(File.Exists(OnDevice("Docs/letter.txt")));
             data.PerformedDropEffect = DragDropEffects.Move;
             docs.OnExternalDrop(Drop(data, DragDropEffects.Move));
-            Assert.Equal(new[] { "Old" }, Names(docs));
+            Assert.Equal(new[] { "keep.txt" }, Names(docs));
         }
     }
 }

@@ -15,10 +15,12 @@ namespace RegisterNamespace
 		public Installer1()
 		{
 			InitializeComponent();
+			AfterInstall += new InstallEventHandler(Installer1_AfterInstall);
+		}
 
-
-			// Runs in the constructor, so registration happens whenever this installer is created,
-			// not only on Install.
+		// Registers only on Install, not whenever this installer is created for another action.
+		private void Installer1_AfterInstall(object sender, InstallEventArgs e)
+		{
 			Assembly E = Assembly.GetExecutingAssembly();
 
 			string pathName = Path.GetDirectoryName(E.Location);
@@ -37,12 +39,13 @@ namespace RegisterNamespace
 
 			try
 			{
-				// Any start failure is swallowed, and setup continues unregistered.
+				// A start failure fails the setup, which then rolls back.
 				Process RegisterExtensionProcess = System.Diagnostics.Process.Start(pi);
 				RegisterExtensionProcess.WaitForExit();
 			}
 			catch (System.Exception mye)
 			{
+				throw new InstallException(program + " could not register was.bramerex.dll.", mye);
 			}
 
 			

@@ -15,9 +15,8 @@ namespace RestartExplorer
 				Process[] arrProcess = Process.GetProcesses();
 				foreach (Process proc in arrProcess)
 				{
-					// Matches by name prefix, so every process whose name starts with "explorer"
-					// is ended, not only the shell; Kill does not wait for exit.
-					if (proc.ProcessName.ToLower().StartsWith("explorer"))
+					// Ends only the shell of this user's session; Kill does not wait for exit.
+					if (proc.ProcessName.ToLower() == "explorer" && proc.SessionId == Process.GetCurrentProcess().SessionId)
 						proc.Kill();
 				}
 				// Gives the killed processes time to exit before a new shell starts; Windows may

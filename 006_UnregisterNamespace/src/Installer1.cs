@@ -13,7 +13,12 @@ namespace UnregisterNamespace
 		public Installer1()
 		{
 			InitializeComponent();
+			BeforeUninstall += new InstallEventHandler(Installer1_BeforeUninstall);
+		}
 
+		// Unregisters only on Uninstall, not whenever this installer is created for another action.
+		private void Installer1_BeforeUninstall(object sender, InstallEventArgs e)
+		{
 			Assembly assembly = Assembly.GetExecutingAssembly();
 			string directoryName = Path.GetDirectoryName(assembly.Location);
 			string registerAppName = "RegisterExtension.exe";

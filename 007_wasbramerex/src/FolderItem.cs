@@ -178,7 +178,10 @@ namespace was.bramerex
                         foreach (string s in platformDependentItems) {
                             // The device listing marks folders with a trailing asterisk; it is
                             // stripped for the folder name but kept off file names, which never
-                            // carry it.
+                            // carry it. The self and parent entries are skipped, as in
+                            // _deleteDeviceDirectory.
+                            if (s == ".*" || s == "..*")
+                                continue;
                             if (s.EndsWith("*")) {
                                 items.Add(new FolderItem(fullPath, s.Trim('*')));
                             } else {
@@ -512,6 +515,9 @@ namespace was.bramerex
             List<string> namespaceNames = e.Data.GetData(osxDataFormatStr) as List<string>;
             if (namespaceNames != null) {
                 foreach (string s in namespaceNames) {
+                    // A folder is emptied first, as OnDelete does.
+                    if (HelperCommunications.DeviceObject.IsDirectory(s))
+                        _deleteDeviceDirectory(s);
                     HelperCommunications.DeviceObject.DeleteFile(s);
                 }
             }
@@ -556,6 +562,8 @@ namespace was.bramerex
                 List<string> namespaceNames = e.Data.GetData(osxDataFormatStr) as List<string>;
                 if (namespaceNames != null) {
                     foreach (string s in namespaceNames) {
+                        if (HelperCommunications.DeviceObject.IsDirectory(s))
+                            _deleteDeviceDirectory(s);
                         HelperCommunications.DeviceObject.DeleteFile(s);
                     }
                 }
@@ -657,7 +665,7 @@ namespace was.bramerex
                     // Removes the last segment to get the parent, so the relative paths collected
                     // below start at the dropped folder's name. Example: "C:\Docs\Trip" gives
                     // "C:\Docs\".
-                    string localPath = fileToCopy.Replace(containerFolder, "");
+                    string localPath = fileToCopy.Substring(0, fileToCopy.LastIndexOf(containerFolder));
                     if (localPath == null || localPath == "") {
                         localPath = fileToCopy;
                     }
@@ -685,12 +693,12 @@ namespace was.bramerex
                                 // Example: "C:\Docs\Trip\Day1\a.jpg" with container "Trip" gives
                                 // "Trip\Day1\a.jpg", then the target "<dest>/Trip/Day1" once the
                                 // file name is removed.
-                                string storePath = fileName.Substring(fileName.IndexOf(containerFolder));
+                                string storePath = fileName.Substring(fileToCopy.LastIndexOf(containerFolder));
                                 string fileNameOnly = Path.GetFileName(fileName);
                                 if (fileNameOnly == null || fileNameOnly == "" || fileNameOnly.Length == 0)
                                     storePath = destinationPath + "/" + storePath.Replace("\\", "/").TrimEnd('/');
                                 else
-                                    storePath = destinationPath + "/" + storePath.Replace(fileNameOnly, "").Replace("\\", "/").TrimEnd('/');
+                                    storePath = destinationPath + "/" + storePath.Substring(0, storePath.Length - fileNameOnly.Length).Replace("\\", "/").TrimEnd('/');
                                 FileCopyInfo fileToTransfer = new FileCopyInfo(fileName, storePath, 0);
                                 list.Add(fileToTransfer);
                             }
@@ -736,7 +744,7 @@ namespace was.bramerex
                         // Is the filw we are copying a folder?
                         if (HelperCommunications.DeviceObject.IsDirectory(fileToCopy.Trim('*'))) {
                             // Remove the * from the end for all - recursive path search into lists
-                            if (_recursivePathSearchDevice(fileToCopy.Replace(containerFolder, ""), fileToCopy, ref dirCreate, ref dirs)) {
+                            if (_recursivePathSearchDevice(fileToCopy.Substring(0, fileToCopy.LastIndexOf(containerFolder)), fileToCopy, ref dirCreate, ref dirs)) {
                                 // Create all the direcotires
                                 foreach (string dirsToCreate in dirCreate) {
                                     Directory.CreateDirectory(destinationPath + "\\" + dirsToCreate.Trim('*'));
@@ -745,9 +753,9 @@ namespace was.bramerex
                                     // Example: "/Photos/Trip/a.jpg" with container "Trip" gives
                                     // "<dest>\Trip\" after the name is removed and slashes are
                                     // turned round.
-                                    string storePath = fileName.Substring(fileName.IndexOf(containerFolder));
+                                    string storePath = fileName.Substring(fileToCopy.LastIndexOf(containerFolder));
                                     string fileNameOnly = Utilities.GetFilenameFromPath(fileName, EFileLocation.locationDevice);
-                                    storePath = destinationPath + "\\" + storePath.Replace(fileNameOnly, "").Replace("/", "\\");
+                                    storePath = destinationPath + "\\" + storePath.Substring(0, storePath.Length - fileNameOnly.Length).Replace("/", "\\");
                                     FileCopyInfo fileToTransfer = new FileCopyInfo(fileName, storePath, 1);
                                     list.Add(fileToTransfer);
                                 }
@@ -762,8 +770,8 @@ namespace was.bramerex
                     }
                 }
 
-                // We have compiled all required info - start a put
-                HelperCommunications.DeviceObject.Put(list, this.fullPath, asynchronous);
+                // We have compiled all required info - start a get
+                HelperCommunications.DeviceObject.Get(list, destinationPath, asynchronous);
             }
             catch (Exception e) {
                 FeedbackReport.SendFeedback(e);
@@ -779,7 +787,7 @@ namespace was.bramerex
             try {
                 // First loop - write directory to database and add files / folder
                 if (startPath != "")
-                    dirPaths.Add(currentPath.Trim('*').Replace(startPath.Trim('*'), ""));
+                    dirPaths.Add(currentPath.Trim('*').Substring(startPath.Trim('*').Length));
                 else if (startPath != "/")
                     dirPaths.Add(currentPath.Trim('*').Replace("/", ""));
 

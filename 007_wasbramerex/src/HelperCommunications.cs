@@ -42,9 +42,9 @@ namespace was.bramerex
 					// Start Helper 
 					StartHelperProcess() ;
 
-					// This loop has no timeout. If the service never reaches Running, the caller
-					// blocks indefinitely in 200 ms steps.
-					while ( ! IsHelperRunning () )
+					// Waits up to 5 more seconds in 200 ms steps; a service that never reaches
+					// Running leaves the proxy to fail on its first call.
+					for ( int tries = 0 ; tries < 25 && ! IsHelperRunning () ; tries++ )
 					{
 						System.Threading.Thread.Sleep ( 200 ) ;
 					}

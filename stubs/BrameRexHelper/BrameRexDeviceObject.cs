@@ -60,8 +60,8 @@ namespace was.windowsservicebramerexhelper
 		}
 
 		/// <summary>
-		/// Type 0 lists every entry with sub-folders marked by a trailing "*", type 1 files only,
-		/// type 2 sub-folders only; null when the folder can't be read.
+		/// Type 0 lists every entry, the self and parent entries included, with folders marked by a
+		/// trailing "*"; type 1 files only, type 2 sub-folders only; null when the folder can't be read.
 		/// </summary>
 		public ArrayList GetDirectoryListing(string path, int type)
 		{
@@ -69,6 +69,8 @@ namespace was.windowsservicebramerexhelper
 			{
 				string folder = LocalPath(path);
 				ArrayList names = new ArrayList();
+				if (type == 0)
+					names.AddRange(new string[] { ".*", "..*" });
 				if (type != 1)
 				{
 					foreach (string directory in Directory.GetDirectories(folder))
@@ -163,14 +165,15 @@ namespace was.windowsservicebramerexhelper
 			return GetFileStream(path);
 		}
 
+		// Put sends files to the device and Get fetches them from it.
 		public void Put(List<FileCopyInfo> files, string path, bool asynchronous)
 		{
-			Copy(files, asynchronous);
+			Copy(files, 0, asynchronous);
 		}
 
 		public void Get(List<FileCopyInfo> files, string path, bool asynchronous)
 		{
-			Copy(files, asynchronous);
+			Copy(files, 1, asynchronous);
 		}
 
 		public bool IsCopyInProgress
@@ -200,19 +203,19 @@ namespace was.windowsservicebramerexhelper
 		}
 
 		// An asynchronous copy runs on its own thread and the call returns at once.
-		private void Copy(List<FileCopyInfo> files, bool asynchronous)
+		private void Copy(List<FileCopyInfo> files, int direction, bool asynchronous)
 		{
 			stopCopy = false;
 			currentCopyFileNumber = 0;
 			maximumCopyFileNumber = files.Count;
 			isCopyInProgress = true;
 			if (asynchronous)
-				new Thread(() => CopyFiles(files)).Start();
+				new Thread(() => CopyFiles(files, direction)).Start();
 			else
-				CopyFiles(files);
+				CopyFiles(files, direction);
 		}
 
-		private void CopyFiles(List<FileCopyInfo> files)
+		private void CopyFiles(List<FileCopyInfo> files, int direction)
 		{
 			try
 			{
@@ -224,7 +227,7 @@ namespace was.windowsservicebramerexhelper
 					currentCopyFilePath = file.Source;
 					try
 					{
-						CopyFile(file);
+						CopyFile(file, direction);
 					}
 					catch (Exception)
 					{
@@ -242,10 +245,10 @@ namespace was.windowsservicebramerexhelper
 		/// ends with a separator, else the file's own path. Local paths may be joined with
 		/// backslashes, so the name is taken after the last "\" or "/".
 		/// </summary>
-		private static void CopyFile(FileCopyInfo file)
+		private static void CopyFile(FileCopyInfo file, int direction)
 		{
 			string name = file.Source.Substring(file.Source.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-			if (file.Direction == 0)
+			if (direction == 0)
 			{
 				File.Copy(file.Source, Path.Combine(LocalPath(file.Destination), name), true);
 				return;
