@@ -46,11 +46,7 @@ namespace BrameRex.Tests
 
         private Process Start(string fileName, string arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo(fileName, arguments);
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.WorkingDirectory = install;
-            return Process.Start(start);
+            return Shell.Start(fileName, arguments, install);
         }
 
         private Process StartHelper()

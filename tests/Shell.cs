@@ -14,13 +14,19 @@ namespace BrameRex.Tests
     {
         public static readonly string BinDir = Path.GetDirectoryName(typeof(Shell).Assembly.Location);
 
-        public static string Run(string exe, string arguments, string workingDirectory = null)
+        /// <summary>Starts a program in a folder, its output read by the caller.</summary>
+        public static Process Start(string fileName, string arguments, string workingDirectory)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", exe + " " + arguments);
+            ProcessStartInfo start = new ProcessStartInfo(fileName, arguments);
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
-            start.WorkingDirectory = workingDirectory ?? BinDir;
-            using (Process process = Process.Start(start))
+            start.WorkingDirectory = workingDirectory;
+            return Process.Start(start);
+        }
+
+        public static string Run(string exe, string arguments)
+        {
+            using (Process process = Start("mono", exe + " " + arguments, BinDir))
             {
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();

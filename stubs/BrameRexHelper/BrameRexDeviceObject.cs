@@ -165,15 +165,15 @@ namespace was.windowsservicebramerexhelper
 			return GetFileStream(path);
 		}
 
-		// Put sends files to the device and Get fetches them from it.
+		// Put sends the files bound for the device and Get fetches those bound for this PC.
 		public void Put(List<FileCopyInfo> files, string path, bool asynchronous)
 		{
-			Copy(files, 0, asynchronous);
+			Copy(files.FindAll(file => file.Direction == 0), asynchronous);
 		}
 
 		public void Get(List<FileCopyInfo> files, string path, bool asynchronous)
 		{
-			Copy(files, 1, asynchronous);
+			Copy(files.FindAll(file => file.Direction == 1), asynchronous);
 		}
 
 		public bool IsCopyInProgress
@@ -203,19 +203,19 @@ namespace was.windowsservicebramerexhelper
 		}
 
 		// An asynchronous copy runs on its own thread and the call returns at once.
-		private void Copy(List<FileCopyInfo> files, int direction, bool asynchronous)
+		private void Copy(List<FileCopyInfo> files, bool asynchronous)
 		{
 			stopCopy = false;
 			currentCopyFileNumber = 0;
 			maximumCopyFileNumber = files.Count;
 			isCopyInProgress = true;
 			if (asynchronous)
-				new Thread(() => CopyFiles(files, direction)).Start();
+				new Thread(() => CopyFiles(files)).Start();
 			else
-				CopyFiles(files, direction);
+				CopyFiles(files);
 		}
 
-		private void CopyFiles(List<FileCopyInfo> files, int direction)
+		private void CopyFiles(List<FileCopyInfo> files)
 		{
 			try
 			{
@@ -227,7 +227,7 @@ namespace was.windowsservicebramerexhelper
 					currentCopyFilePath = file.Source;
 					try
 					{
-						CopyFile(file, direction);
+						CopyFile(file);
 					}
 					catch (Exception)
 					{
@@ -245,10 +245,10 @@ namespace was.windowsservicebramerexhelper
 		/// ends with a separator, else the file's own path. Local paths may be joined with
 		/// backslashes, so the name is taken after the last "\" or "/".
 		/// </summary>
-		private static void CopyFile(FileCopyInfo file, int direction)
+		private static void CopyFile(FileCopyInfo file)
 		{
 			string name = file.Source.Substring(file.Source.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-			if (direction == 0)
+			if (file.Direction == 0)
 			{
 				File.Copy(file.Source, Path.Combine(LocalPath(file.Destination), name), true);
 				return;
