@@ -68,7 +68,7 @@ namespace ManualStartBrameRex
                     ff.StartPosition = FormStartPosition.CenterParent;
                     ff.ShowDialog();
                 }
-                catch (System.Exception ex)
+                catch (System.Exception)
                 { 
                 }
             }

@@ -21,9 +21,9 @@ namespace RegisterNamespace
 		// Registers only on Install, not whenever this installer is created for another action.
 		private void Installer1_AfterInstall(object sender, InstallEventArgs e)
 		{
-			Assembly E = Assembly.GetExecutingAssembly();
+			Assembly assembly = Assembly.GetExecutingAssembly();
 
-			string pathName = Path.GetDirectoryName(E.Location);
+			string pathName = Path.GetDirectoryName(assembly.Location);
 
 			string program = "RegisterExtension.exe";
 			// if pointer size is 64...
@@ -43,9 +43,9 @@ namespace RegisterNamespace
 				Process RegisterExtensionProcess = System.Diagnostics.Process.Start(pi);
 				RegisterExtensionProcess.WaitForExit();
 			}
-			catch (System.Exception mye)
+			catch (System.Exception ex)
 			{
-				throw new InstallException(program + " could not register was.bramerex.dll.", mye);
+				throw new InstallException(program + " could not register was.bramerex.dll.", ex);
 			}
 
 			

@@ -22,30 +22,30 @@ namespace RestartExplorer
 				// Gives the killed processes time to exit before a new shell starts; Windows may
 				// also relaunch the shell by itself in this window.
 				Thread.Sleep(2000);
-				string sWindows7CompatibilityOS = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				string sSysWow64Folder = Environment.GetFolderPath(Environment.SpecialFolder.System);
 				// Trims the last folder from the system path, e.g. C:\Windows\system32 becomes
 				// C:\Windows, so both paths are built under the Windows folder.
-				sWindows7CompatibilityOS = sWindows7CompatibilityOS.Substring(0, sWindows7CompatibilityOS.LastIndexOf('\\'));
-				sWindows7CompatibilityOS += @"\SysWOW64";
-				string sWindows10CompatibilityOS = Environment.GetFolderPath(Environment.SpecialFolder.System);
-				sWindows10CompatibilityOS = sWindows10CompatibilityOS.Substring(0, sWindows10CompatibilityOS.LastIndexOf('\\'));
-				sWindows10CompatibilityOS += @"\explorer.exe";
+				sSysWow64Folder = sSysWow64Folder.Substring(0, sSysWow64Folder.LastIndexOf('\\'));
+				sSysWow64Folder += @"\SysWOW64";
+				string sExplorerPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				sExplorerPath = sExplorerPath.Substring(0, sExplorerPath.LastIndexOf('\\'));
+				sExplorerPath += @"\explorer.exe";
 				// A SysWOW64 folder exists only on 64-bit Windows, so that branch wins there; if
 				// neither test passes, nothing is started.
-				if (Directory.Exists(sWindows7CompatibilityOS))
+				if (Directory.Exists(sSysWow64Folder))
 				{
 					ProcessStartInfo startInfo = new ProcessStartInfo();
-					startInfo.FileName = sWindows7CompatibilityOS + @"\explorer.exe";
+					startInfo.FileName = sSysWow64Folder + @"\explorer.exe";
 					startInfo.Arguments = "/separate, ::{20D04FE0-3AEA-1069-A2D8-08002B30309D}";
 					startInfo.CreateNoWindow = true;
 					startInfo.WorkingDirectory = "";
 					startInfo.RedirectStandardOutput = false;
 					Process.Start(startInfo);
 				}
-				else if (File.Exists(sWindows10CompatibilityOS))
+				else if (File.Exists(sExplorerPath))
 				{
 					ProcessStartInfo startInfo = new ProcessStartInfo();
-					startInfo.FileName = sWindows10CompatibilityOS;
+					startInfo.FileName = sExplorerPath;
 					startInfo.CreateNoWindow = true;
 					startInfo.RedirectStandardOutput = false;
 					Process.Start(startInfo);

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Drawing;
-using was.bramerex;
 
 namespace was.bramerex
 {
@@ -138,9 +137,8 @@ namespace was.bramerex
 
         public override LogicNP.EZNamespaceExtensions.NSEItemAttributes GetAttributes(LogicNP.EZNamespaceExtensions.NSEItemAttributes attributes)
         {
-            var rval = LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanCopy | LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanMove | LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanRename |
+            return LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanCopy | LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanMove | LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanRename |
                          LogicNP.EZNamespaceExtensions.NSEItemAttributes.CanDelete;
-            return rval;
         }
 
         private string SizeStrFromLength(long length)

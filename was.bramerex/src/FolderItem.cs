@@ -925,8 +925,7 @@ namespace was.bramerex
 
         public override Stream GetStream()
         {
-            Stream s = base.GetStream();
-            return s;
+            return base.GetStream();
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices ;
 using System.Reflection;
 using LogicNP.EZNamespaceExtensions ;
-using StringTable = System.Collections.Specialized.StringDictionary;
 
 namespace was.bramerex
 {
@@ -66,10 +65,7 @@ namespace was.bramerex
 			try {
 				NSETargetInfo ti = new NSETargetInfo("BrameRex", 
 				NSETarget.FileSystemFolderPath, 
-				(NSEItemAttributes) ( ( (uint)NSEItemAttributes.HasSubFolder ) | 
-			 						( (uint)NSEItemAttributes.Folder ) | 
-			 						( (uint)NSEItemAttributes.Browsable ) 
-								)
+				NSEItemAttributes.HasSubFolder | NSEItemAttributes.Folder | NSEItemAttributes.Browsable
 				);
 
 				// The icon comes from this assembly's own file, with index 0 as its first icon

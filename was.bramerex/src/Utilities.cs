@@ -22,7 +22,7 @@ namespace was.bramerex
                 string filename = path.Substring(filenameStartIndex, path.Length-filenameStartIndex);
                 return filename;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // A null path ends up here.
                 return "ERROR";
