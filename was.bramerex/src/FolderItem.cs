@@ -512,7 +512,16 @@ namespace was.bramerex
             // A move is a copy followed by deleting the device sources listed in the private
             // format; files dropped from Windows are not deleted here.
             OnDragDropCopy(e);
-            List<string> namespaceNames = e.Data.GetData(osxDataFormatStr) as List<string>;
+            _deleteDeviceSources(e.Data);
+            base.RefreshView();
+        }
+
+        /// <summary>
+        /// Deletes the device items listed in the private format, as a move's last step.
+        /// </summary>
+        private void _deleteDeviceSources(NSEDataObject data)
+        {
+            List<string> namespaceNames = data.GetData(osxDataFormatStr) as List<string>;
             if (namespaceNames != null) {
                 foreach (string s in namespaceNames) {
                     // A folder is emptied first, as OnDelete does.
@@ -521,7 +530,6 @@ namespace was.bramerex
                     HelperCommunications.DeviceObject.DeleteFile(s);
                 }
             }
-            base.RefreshView();
         }
 
         private void OnDragDropCopy(NSEDragEventArgs e)
@@ -559,14 +567,7 @@ namespace was.bramerex
             // When the drop target outside the extension asks for the source to be deleted, the
             // dragged device items are removed after the base handling.
             if (e.Data.ShouldDeleteSource()) {
-                List<string> namespaceNames = e.Data.GetData(osxDataFormatStr) as List<string>;
-                if (namespaceNames != null) {
-                    foreach (string s in namespaceNames) {
-                        if (HelperCommunications.DeviceObject.IsDirectory(s))
-                            _deleteDeviceDirectory(s);
-                        HelperCommunications.DeviceObject.DeleteFile(s);
-                    }
-                }
+                _deleteDeviceSources(e.Data);
                 base.RefreshView();
             }
             base.OnExternalDrop(e);
